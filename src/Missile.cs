@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Missile : MonoBehaviour {
+
+	void Start () {
+		
+	}
+}
