@@ -57,5 +57,6 @@ public class PlayButtonCharacterSelect : MonoBehaviour {
 	}
 
 	void inAppChecker() {
+		TouchCharacterGUI.GetComponent<TouchForCharacterSelectionScreen> ().CharacterUnlockedFailed ();
 	}
 }

@@ -1,0 +1,8 @@
+namespace QuaroVio
+{
+	/// <summary>
+	/// What a datapile transaction call returns; nothing reads a member of it.
+	/// </summary>
+	public class DatapileIdRef {
+	}
+}
