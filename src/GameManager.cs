@@ -253,6 +253,8 @@ public class GameManager : MonoBehaviour {
 		TouchGUI.GetComponent<FirstTouch> ().flag = false;	//to getting movement input
 		TouchGUI.GetComponent<TouchArea> ().FirstTouch = true;
 		ScoreManager.instance.ScoreCount = 0;
+		ScoreManager.instance.ShowScore ();
+		CurrentScore.text = "0";
 		ScoreManager.instance.ResetMax ();
 
 		ForwardStop = false;
