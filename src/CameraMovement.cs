@@ -14,8 +14,8 @@ public class CameraMovement : MonoBehaviour {
 	public bool MoveSideWiseFlag;
 	public float TargetX;
 
-	[SerializeField] private float Speed = 1f;	//The slow forward drift
-	[SerializeField] private float OverlapMargin = 6f;	//How far the player may fall behind the view
+	[SerializeField] private float Speed = 1.5f;	//The slow forward drift
+	[SerializeField] private float OverlapMargin = 12f;	//How far the player may fall behind the view
 	private Vector3 StartOffset;	//Camera position less player position at the start of a run
 
 	void Start () {
