@@ -18,6 +18,7 @@ namespace UnityEngine
         public static void Reset()
         {
             Engine.Reset();
+            AudioListener.pause = false;
             Input.mousePosition = Vector3.zero;
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             SetScreen(1080, 1920);
