@@ -63,13 +63,12 @@ public class LibraryTests
         }
     }
 
-    // A fresh engine with a container holding these managers, before its Start has run.
-    static GameObject Container(params Type[] managers)
+    // A fresh engine with the managers' container; its Start runs in the next frame.
+    static GameObject Container()
     {
         Play.Fresh();
         GameObject go = new GameObject("Managers");
         go.AddComponent<ManagersContainer>();
-        foreach (Type manager in managers) typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(manager).Invoke(go, null);
         return go;
     }
 
@@ -152,7 +151,9 @@ public class LibraryTests
     public void Managers_AreFoundInTheContainer_AndInitOnceEachDependenciesFirst()
     {
         inits.Clear();
-        GameObject container = Container(typeof(Audio), typeof(Saves));
+        GameObject container = Container();
+        container.AddComponent<Audio>();
+        container.AddComponent<Saves>();
         Assert.Same(container.GetComponent<Audio>(), Manager.Get<Audio>());
         Assert.Throws<UndefinedManagerException>(() => Manager.Get<TapjoyManager>());
         EngineHost.Step();
@@ -164,7 +165,7 @@ public class LibraryTests
     public void Init_ThrowsForADependencyThatIsNotInTheContainer()
     {
         inits.Clear();
-        Container(typeof(Audio));
+        Container().AddComponent<Audio>();
         EngineHost.Step();
         Assert.Equal(1, EngineHost.Errors);
         Assert.Empty(inits);
@@ -204,7 +205,9 @@ public class LibraryTests
     [Fact]
     public void Waterfall_OrdersFromTheSettingsRegisterTheSteps_AndARewardedAdReportsTheOutcome()
     {
-        GameObject container = Container(typeof(HeyzapManagerV2), typeof(TapjoyManager));
+        GameObject container = Container();
+        container.AddComponent<HeyzapManagerV2>();
+        container.AddComponent<TapjoyManager>();
         EngineHost.Step();
         Model(new AdWaterfallOrdersModule(), "waterfall.rewarded.heyzap", "1", "waterfall.rewarded.tapjoy_with_floor", "0",
             "waterfall.interstitial.heyzap", "0", "waterfall.banner.heyzap", "2", "waterfall.rewarded.admob", "3");
@@ -248,8 +251,7 @@ public class LibraryTests
     [Fact]
     public void TapjoyPlacements_AreDefinedOnceTapjoyConnects_AndShownWithTheSuffix()
     {
-        GameObject container = Container(typeof(TapjoyManager));
-        TapjoyManager tapjoy = container.GetComponent<TapjoyManager>();
+        TapjoyManager tapjoy = Container().AddComponent<TapjoyManager>();
         new TapjoyPlacementsModule(new[] { "Rewarded" });
         Assert.Empty(tapjoy.placements);
         EngineHost.Step();
@@ -266,7 +268,7 @@ public class LibraryTests
     [Fact]
     public void HeyzapStep_PassesEachOutcomeOn()
     {
-        HeyzapManagerV2 heyzap = Container(typeof(HeyzapManagerV2)).GetComponent<HeyzapManagerV2>();
+        HeyzapManagerV2 heyzap = Container().AddComponent<HeyzapManagerV2>();
         HeyzappAdWaterfallStep step = new HeyzappAdWaterfallStep();
         List<string> heard = new List<string>();
         foreach (HeyzapManagerV2.RewardedAdCallbackType outcome in Enum.GetValues(typeof(HeyzapManagerV2.RewardedAdCallbackType)))

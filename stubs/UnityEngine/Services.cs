@@ -127,7 +127,6 @@ namespace UnityEngine.SceneManagement
 {
     public struct Scene
     {
-        public int buildIndex { get; internal set; }
     }
 
     public enum LoadSceneMode
@@ -148,9 +147,9 @@ namespace UnityEngine.SceneManagement
             return operation;
         }
 
-        internal static void RaiseLoaded(int index)
+        internal static void RaiseLoaded()
         {
-            if (sceneLoaded != null) sceneLoaded(new Scene { buildIndex = index }, LoadSceneMode.Single);
+            if (sceneLoaded != null) sceneLoaded(new Scene(), LoadSceneMode.Single);
         }
     }
 }
