@@ -26,8 +26,9 @@ public class CameraMovement : MonoBehaviour {
 		Vector3 pos = transform.position;
 		Vector3 playerPos = Player.transform.position;
 		if (MoveCamera && !StopFrontMovement) {
-			pos.z = Mathf.Max (pos.z + Speed * Time.deltaTime, playerPos.z + StartOffset.z);
+			pos.z += Speed * Time.deltaTime;
 		}
+		pos.z = Mathf.Max (pos.z, playerPos.z + StartOffset.z);
 		if (CameraMoveForTrainDie) {
 			pos.x = Mathf.MoveTowards (pos.x, playerPos.x + StartOffset.x, CameraMoveForTrainDieSpeed * Time.deltaTime);
 		}
