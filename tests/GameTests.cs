@@ -182,7 +182,7 @@ public class GameTests : IDisposable
         EngineHost.Run(2f);
         GameObject oldRow = Find("Env").transform.GetChild(3).gameObject;
         Click("PlayButton");
-        EngineHost.Run(2f);
+        EngineHost.Run(0.3f);
         Assert.False(oldRow);
         Assert.True(Find("Env").transform.childCount >= 17);
         Assert.Equal(0, Score);
@@ -190,8 +190,9 @@ public class GameTests : IDisposable
         Assert.Equal("GamePlay", Game.CurrentWindowName);
         Assert.Equal(80.89f, Where("PlayerParent").z, 2);
         Assert.Null(Find("GUIWindow"));
-        Tap("TouchGUI");
-        Assert.Equal(1, Score);
+        for (int hop = 0; hop < 4; hop++) Tap("TouchGUI", 0.5f);
+        Assert.Equal(4, Score);
+        Assert.Equal(Where("PlayerParent").z - 30.89f, Where("Main Camera").z, 1);
     }
 
     [Fact]
@@ -383,6 +384,7 @@ public class GameTests : IDisposable
         Assert.Equal(prize.ToString(), TextOf("CoinText"));
         Assert.Equal(prize, PlayerPrefs.GetInt("TotalCoins"));
         Click("CoinBoxCollected");
+        Assert.True(Get<AudioSource>("CoinSnd").enabled);
         Assert.Equal((prize + 1).ToString(), TextOf("CoinText"));
         Assert.Equal(prize + 1, PlayerPrefs.GetInt("TotalCoins"));
         Assert.Null(Find("CoinBox"));
