@@ -130,14 +130,10 @@ namespace UnityEngine
             pixels = new byte[width * height * 3];
         }
 
-        // Copies a block of the screen. Nothing is rendered, so the screen is black.
+        // Would copy a block of the screen. Nothing is rendered, so the screen is black and the
+        // pixels, black from the start, stay as they are.
         public void ReadPixels(Rect source, int destX, int destY)
         {
-            for (int y = 0; y < (int)source.height && destY + y < height; y++)
-            {
-                int rowStart = ((destY + y) * width + destX) * 3;
-                Array.Clear(pixels, rowStart, Math.Min((int)source.width, width - destX) * 3);
-            }
         }
 
         public void Apply()
