@@ -119,16 +119,16 @@ public class LibraryTests
     }
 
     [Fact]
-    public void Parallel_UpdatesEveryChild_AndSucceedsOnlyWhileAllRun()
+    public void Parallel_UpdatesEveryChild_AndRunsUntilOneStops()
     {
-        Leaf first = new Leaf(Status.FAILURE), second = new Leaf(Status.RUNNING);
+        Leaf first = new Leaf(Status.RUNNING), second = new Leaf(Status.RUNNING);
         ParallelNode parallel = new ParallelNode(first, second);
         parallel.Update();
         Assert.Equal(Status.RUNNING, parallel.status);
-        Assert.Equal(1, second.updates);
-        first.next = Status.RUNNING;
+        first.next = Status.FAILURE;
         parallel.Update();
         Assert.Equal(Status.SUCCESS, parallel.status);
+        Assert.Equal(2, second.updates);
     }
 
     [Fact]

@@ -21,7 +21,7 @@ namespace Common.BehaviourTrees {
                     isNodeRunning = false;
             }
 
-            this.status = isNodeRunning ? Status.SUCCESS : Status.RUNNING;
+            this.status = isNodeRunning ? Status.RUNNING : Status.SUCCESS;
         }
 
     }
