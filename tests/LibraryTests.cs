@@ -183,10 +183,10 @@ public class LibraryTests
         LevelSkippingConfigModule levels = new LevelSkippingConfigModule();
         Model(levels);
         Assert.True(levels.IsLevelSkippable(0));
-        Model(levels, "rewardedad.minfailures", "3");
+        Model(levels, "levelskipping.minlevels", "3", "rewardedad.minfailures", "5");
         Assert.False(levels.IsLevelSkippable(2));
         Assert.True(levels.IsLevelSkippable(3));
-        Assert.Equal(3, levels.GetFailuresCountToSeeRewardedAd());
+        Assert.Equal(5, levels.GetFailuresCountToSeeRewardedAd());
 
         IOSAppURLModule url = new IOSAppURLModule();
         Model(url);

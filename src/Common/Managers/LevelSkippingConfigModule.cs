@@ -10,11 +10,16 @@ namespace Common.Managers {
 		}
 
 		string keySkipRequirementMinLevels () {
+			return "levelskipping.minlevels";
+		}
+
+		string keyFailuresCountToSeeRewardedAd () {
 			return "rewardedad.minfailures";
 		}
 
 		public override void FillModelDescription (Common.Model.ModelDescription descriptions) {
 			descriptions.AddDescription(keySkipRequirementMinLevels(), 0);
+			descriptions.AddDescription(keyFailuresCountToSeeRewardedAd(), 0);
 		}
 
 		public override void OnModelDownloaded () {
@@ -22,8 +27,7 @@ namespace Common.Managers {
 		}
 
 		/// <summary>
-		/// Uses the same "rewardedad.minfailures" value as the failure count below; the default 0
-		/// makes every non-negative level skippable.
+		/// The default 0 makes every non-negative level skippable.
 		/// </summary>
 		public bool IsLevelSkippable(int levelNo) {
 			int	minLevelNumber = settings.GetInt(keySkipRequirementMinLevels());
@@ -31,7 +35,7 @@ namespace Common.Managers {
 		}
 
 		public int GetFailuresCountToSeeRewardedAd() {
-			return settings.GetInt(keySkipRequirementMinLevels());
+			return settings.GetInt(keyFailuresCountToSeeRewardedAd());
 		}
 	}
 }
