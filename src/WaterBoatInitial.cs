@@ -47,9 +47,13 @@ public class WaterBoatInitial : MonoBehaviour {
 	void Update () {
 		this.transform.Translate (new Vector3 (Time.smoothDeltaTime * Speed, 0, 0));
 		if (this.transform.localPosition.z <= -.95f && this.gameObject.name == "InitialBoatOppo") {
+			if (Camera.main.transform.parent == this.transform) Camera.main.transform.parent = null;
+			if (ColliderParent && ColliderParent.transform.parent == this.transform) ColliderParent.transform.parent = GameManager.instance.PlayerParent.transform;
 			Destroy (this.gameObject);	
 		}
 		if (this.transform.localPosition.z >= .95f && this.gameObject.name != "InitialBoatOppo") {
+			if (Camera.main.transform.parent == this.transform) Camera.main.transform.parent = null;
+			if (ColliderParent && ColliderParent.transform.parent == this.transform) ColliderParent.transform.parent = GameManager.instance.PlayerParent.transform;
 			Destroy (this.gameObject);	
 		}
 		if (JumpFlag) {

@@ -285,6 +285,19 @@ public class GameTests : IDisposable
     }
 
     [Fact]
+    public void Raft_HandsThePlayerAndTheCameraBackAtItsEnd()
+    {
+        Boot();
+        Tap("TouchGUI");
+        Enter("Raft", "Player");
+        EngineHost.Run(8f);
+        Assert.Null(Find("Main Camera").transform.parent);
+        Assert.Same(Find("PlayerParent").transform, Find("PlayerComponent").transform.parent);
+        Tap("TouchGUI");
+        Assert.Equal("GamePlay", Game.CurrentWindowName);
+    }
+
+    [Fact]
     public void WaterCubes_TagTheirLaneWhileCrossed()
     {
         Boot();
