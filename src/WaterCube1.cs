@@ -40,7 +40,7 @@ public class WaterCube1 : MonoBehaviour {
     IEnumerator wait()
     {
         yield return new WaitForSeconds(2.1f);
-        transform.parent.tag = "Untagged";
+        transform.parent.GetChild(2).tag = "Untagged";
         // Set back only after the delay, so entries during those 2.1 s are ignored.
         flag = true;
     }

@@ -309,6 +309,9 @@ public class GameTests : IDisposable
         Assert.Equal("Untagged", Find("Waters33/Water").tag);
         Enter("WaterCube1", "Player");
         Assert.Equal("DontCollideWithPlayer", Find("WaterCube1").transform.parent.GetChild(2).tag);
+        EngineHost.Trigger(Find("WaterCube1"), Find("Player"), false);
+        EngineHost.Run(2.2f);
+        Assert.Equal("Untagged", Find("WaterCube1").transform.parent.GetChild(2).tag);
     }
 
     [Fact]
