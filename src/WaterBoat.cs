@@ -67,7 +67,7 @@ public class WaterBoat : MonoBehaviour {
 		}
 		if (StartMovingPlayerInMid && GameManager.instance.StartMovingPlayerInBoat) {
 			ColliderParent.transform.localPosition = Vector3.Lerp (ColliderParent.transform.localPosition, new Vector3 (0.08839496f,ColliderParent.transform.localPosition.y, ColliderParent.transform.localPosition.z), Time.smoothDeltaTime*5.5f);
-			ColliderParent.transform.localPosition = Vector3.Lerp (ColliderParent.transform.localPosition, new Vector3 (ColliderParent.transform.localPosition.x,ColliderParent.transform.localPosition.y, 0.02459573f), Time.smoothDeltaTime*5.5f);
+			ColliderParent.transform.localPosition = Vector3.Lerp (ColliderParent.transform.localPosition, new Vector3 (ColliderParent.transform.localPosition.x,ColliderParent.transform.localPosition.y, 0f), Time.smoothDeltaTime*5.5f);
 			if (ColliderParent.transform.localPosition.z >= -0.004f) {
                 if (ColliderParent.transform.localPosition.z <= 0.005f)
                 {

@@ -81,10 +81,10 @@ public class WaterBoatOppo : MonoBehaviour {
             Jump();
         if (StartMovingPlayerInMid && GameManager.instance.StartMovingPlayerInBoat)
         {
-            // Pulls the player towards x 0.0884 at rate 2.5 and towards z 0.0246 at rate 5.5, both
+            // Pulls the player towards x 0.0884 at rate 2.5 and towards z 0 at rate 5.5, both
             // scaled by frame time.
             ColliderParent.transform.localPosition = Vector3.Lerp(ColliderParent.transform.localPosition, new Vector3(0.08839496f, ColliderParent.transform.localPosition.y, ColliderParent.transform.localPosition.z), Time.smoothDeltaTime * 2.5f);
-            ColliderParent.transform.localPosition = Vector3.Lerp(ColliderParent.transform.localPosition, new Vector3(ColliderParent.transform.localPosition.x, ColliderParent.transform.localPosition.y, 0.02459573f), Time.smoothDeltaTime * 5.5f);
+            ColliderParent.transform.localPosition = Vector3.Lerp(ColliderParent.transform.localPosition, new Vector3(ColliderParent.transform.localPosition.x, ColliderParent.transform.localPosition.y, 0f), Time.smoothDeltaTime * 5.5f);
             // Centring stops once z lies within -0.004 to 0.005.
             if (ColliderParent.transform.localPosition.z >= -0.004f)
             {

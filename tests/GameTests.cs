@@ -260,14 +260,14 @@ public class GameTests : IDisposable
     }
 
     [Theory]
-    [InlineData("Log", true)]
-    [InlineData("LogOppo", true)]
-    [InlineData("Raft", true)]
-    [InlineData("Lily", false)]
-    public void Boat_CarriesThePlayerUntilTheNextHop(string boat, bool moves)
+    [InlineData("Log", true, 4, 0.005f)]
+    [InlineData("LogOppo", true, 4, 0.005f)]
+    [InlineData("Raft", true, 1, 0.5f)]
+    [InlineData("Lily", false, 1, 0.005f)]
+    public void Boat_CarriesThePlayerUntilTheNextHop(string boat, bool moves, int hops, float settledZ)
     {
         Boot();
-        Tap("TouchGUI");
+        for (int i = 0; i < hops; i++) Tap("TouchGUI");
         Enter(boat, "Player");
         Assert.Equal("WaterBoat", Game.CurrentWindowName);
         Assert.Equal("DontCollideWithPlayer", Find(boat).transform.parent.tag);
@@ -275,6 +275,7 @@ public class GameTests : IDisposable
         float x = Where("Player").x;
         EngineHost.Run(0.5f);
         Assert.Equal(moves, Math.Abs(Where("Player").x - x) > 1f);
+        Assert.InRange(Find("PlayerComponent").transform.localPosition.z, -0.4f, settledZ);
         Tap("TouchGUI", 0.1f);
         EngineHost.Trigger(Find(boat), Find("Player"), false);
         Assert.Same(Find("PlayerParent").transform, Find("PlayerComponent").transform.parent);
