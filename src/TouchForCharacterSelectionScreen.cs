@@ -112,7 +112,7 @@ public class TouchForCharacterSelectionScreen : MonoBehaviour {
 	{
 		AllCharacters [count].transform.localScale = Vector3.Lerp (AllCharacters [count].transform.localScale, BigSize, Time.smoothDeltaTime * 17.5f);
 
-		if (isPortrait = true) {
+		if (isPortrait == true) {
 			if (Screen.height > Screen.width && PortraitResizeFlag) {
 				Debug.LogError ("HereLa");
 				PortraitResizeFlag = false;
