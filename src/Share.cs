@@ -43,6 +43,7 @@ public class Share : MonoBehaviour {
         }
         string destination = System.IO.Path.Combine(Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
         System.IO.File.WriteAllBytes(destination, dataToSave);
+        Destroy(Photo.texture);
         Photo.texture = screenTexture;
         Photo.transform.parent.gameObject.SetActive(true);
 
