@@ -29,6 +29,7 @@ public class WaterBoat : MonoBehaviour {
 	{
 		yield return new WaitForSeconds (15);
 		Camera.main.transform.parent = null;
+		if (ColliderParent && ColliderParent.transform.parent == this.transform) ColliderParent.transform.parent = GameManager.instance.PlayerParent.transform;
 		Destroy (this.gameObject);
 	}
 	void OnTriggerEnter(Collider coll)
