@@ -113,12 +113,12 @@ public class CharacterSellectController : MonoBehaviour
             // drag to the left makes pos.x +250 and moves the index +2. A drag to the right moves
             // it back.
             Vector2 pos = mouseStart - Input.mousePosition;
-            int sloz = Screen.width / fullSwipeChange;
-            int kso = (int)(Mathf.Abs(pos.x) / sloz);
-            int plus = pos.x < 0 ? -1 : 1;
-            kso *= plus;
+            int pixelsPerStep = Screen.width / fullSwipeChange;
+            int steps = (int)(Mathf.Abs(pos.x) / pixelsPerStep);
+            int sign = pos.x < 0 ? -1 : 1;
+            steps *= sign;
             // Clamped so the index stays between the first and last character.
-            characterIndex = Mathf.Clamp(swipeIndex + kso, 0, initedCharacters.Length - 1);
+            characterIndex = Mathf.Clamp(swipeIndex + steps, 0, initedCharacters.Length - 1);
 
             ShowCharacters();
         }
