@@ -28,7 +28,7 @@ public class TouchForCharacterSelectionScreen : MonoBehaviour {
 	public GUITexture PlayButtonTex;
 	public Texture PlayButtonTextureOn;
 	public Texture PlayButtonTextureOff;
-	private bool fst = true;
+	private bool firstDragFrame = true;
 	public GUIText[] FontsToResize;
 	public float fontSize;
 	public bool LandScapeResizeFlag;
@@ -78,22 +78,22 @@ public class TouchForCharacterSelectionScreen : MonoBehaviour {
 
 	void OnMouseUp()
 	{
-		fst = true;
+		firstDragFrame = true;
 		PosStore = 0;
 		lastpos = 0;
 	}
 	void LeftSwipe()
 	{
-		fst = true;
+		firstDragFrame = true;
 		PosStore = 0;
 		lastpos = 0;
 		count ++;
-        GameObject AC = Instantiate (SwipeSound,Vector3.zero,Quaternion.identity)as GameObject;
+        Instantiate (SwipeSound,Vector3.zero,Quaternion.identity);
 		if (this.count <= AllCharacters.Length-1) {
 			CheckLock ();
             SelectionProcess ();
-			foreach (GameObject CC in AllCharacters) {
-				CC.transform.localPosition += new Vector3 (0.05f, 0f, 0f);
+			foreach (GameObject character in AllCharacters) {
+				character.transform.localPosition += new Vector3 (0.05f, 0f, 0f);
 			}
 			AllCharacters [count].transform.localPosition += new Vector3 (0f, -0.04f, 0.05f);
 			AllCharacters [count].GetComponent<Animator> ().enabled = true;
@@ -144,16 +144,16 @@ public class TouchForCharacterSelectionScreen : MonoBehaviour {
 	}
 	void RightSwipe()
 	{
-		fst = true;
-        GameObject AC = Instantiate (SwipeSound,Vector3.zero,Quaternion.identity)as GameObject;
+		firstDragFrame = true;
+        Instantiate (SwipeSound,Vector3.zero,Quaternion.identity);
 		PosStore = 0;
 		lastpos = 0;
 		count --;
 		if (this.count >= 0) {
 			CheckLock ();
             SelectionProcess ();
-			foreach (GameObject CC in AllCharacters) {
-				CC.transform.localPosition -= new Vector3 (0.05f, 0f, 0f);
+			foreach (GameObject character in AllCharacters) {
+				character.transform.localPosition -= new Vector3 (0.05f, 0f, 0f);
 			}
 			AllCharacters [count].transform.localPosition += new Vector3 (0f, -0.04f, 0.05f);
 			AllCharacters [count].GetComponent<Animator> ().enabled = true;
@@ -200,15 +200,14 @@ public class TouchForCharacterSelectionScreen : MonoBehaviour {
 	}
 	void OnMouseDrag()
 	{
-		float tmp1 = Input.mousePosition.x;
-        float tmp2 = 0f;
-		if (fst) {	
-			lastpos = tmp1;
-			fst = false;
+		float mouseX = Input.mousePosition.x;
+		if (firstDragFrame) {	
+			lastpos = mouseX;
+			firstDragFrame = false;
 		}
-		tmp2 = tmp1 - lastpos;
-		PosStore += tmp2;
-		lastpos = tmp1;
+		float deltaX = mouseX - lastpos;
+		PosStore += deltaX;
+		lastpos = mouseX;
 		if (Mathf.Abs (PosStore) > 60) {
 			if (PosStore < -60) {
 				LeftSwipe ();
