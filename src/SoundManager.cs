@@ -34,10 +34,10 @@ public class SoundManager : MonoBehaviour
 
     public void PlayCoinSound()
     {
-        StartCoroutine(wait1());
+        StartCoroutine(CoinSoundWait());
     }
 
-    IEnumerator wait1()
+    IEnumerator CoinSoundWait()
     {
         CoinSnd.GetComponent<AudioSource>().enabled = true;
         yield return new WaitForSeconds(1);
@@ -52,10 +52,10 @@ public class SoundManager : MonoBehaviour
 
     public void PlayMissileSound()
     {
-        StartCoroutine(wait());
+        StartCoroutine(MissileSoundWait());
     }
 
-    IEnumerator wait()
+    IEnumerator MissileSoundWait()
     {
         yield return new WaitForSeconds(0.005f);
         MissileSnd.GetComponent<AudioSource>().enabled = true;
