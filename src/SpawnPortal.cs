@@ -16,7 +16,7 @@ public class SpawnPortal : MonoBehaviour
 
     private int _PortalIndex;
     private float _NextSpawnTime;
-    private int _WaveWaveIndex;
+    private int _WaveIndex;
 
 
 
@@ -28,7 +28,7 @@ public class SpawnPortal : MonoBehaviour
         _NextSpawnTime = Random.Range(0.2f, 1.2f);
         // A random starting wave keeps portals out of step with each other. With an empty WaveTime
         // this gives 0 and is never used.
-        _WaveWaveIndex = Random.Range(0, WaveTime.Length);
+        _WaveIndex = Random.Range(0, WaveTime.Length);
     }
 
     private void Update()
@@ -60,13 +60,13 @@ public class SpawnPortal : MonoBehaviour
         if (WaveTime.Length > 0)
         {
             #region OLd
-            float MinTime = WaveTime[_WaveWaveIndex].MinTime;
-            float MaxTime = WaveTime[_WaveWaveIndex].MaxTime;
+            float MinTime = WaveTime[_WaveIndex].MinTime;
+            float MaxTime = WaveTime[_WaveIndex].MaxTime;
 
             // Waves are used in order, one per spawn, and wrap back to the first.
-            _NextSpawnTime = Time.timeSinceLevelLoad + Random.Range(MinTime, MaxTime); _WaveWaveIndex++;
+            _NextSpawnTime = Time.timeSinceLevelLoad + Random.Range(MinTime, MaxTime); _WaveIndex++;
 
-            if (_WaveWaveIndex >= WaveTime.Length) _WaveWaveIndex = 0;
+            if (_WaveIndex >= WaveTime.Length) _WaveIndex = 0;
             #endregion
         }
         else
