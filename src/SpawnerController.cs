@@ -45,19 +45,17 @@ public class SpawnerController : MonoBehaviour
     {
         Transform ParentTransform = _InactiveParent.transform;
 
-        int ObjectIndex = CarsPrefabs.Length;
         for (int i = 0; i < PreloadedCountCars; i++)
         {
             // The prefab is chosen at random per slot, so the mix of models is fixed when the pool
             // loads.
-            _InactiveCars[i] = Instantiate(CarsPrefabs[Random.Range(0, ObjectIndex)], ParentTransform);
+            _InactiveCars[i] = Instantiate(CarsPrefabs[Random.Range(0, CarsPrefabs.Length)], ParentTransform);
             _InactiveCars[i].SetActive(false);
         }
 
-        ObjectIndex = TrainsPrefabs.Length;
         for (int i = 0; i < PreloadedCountTrains; i++)
         {
-            _InactiveTrains[i] = Instantiate(TrainsPrefabs[Random.Range(0, ObjectIndex)], ParentTransform);
+            _InactiveTrains[i] = Instantiate(TrainsPrefabs[Random.Range(0, TrainsPrefabs.Length)], ParentTransform);
             _InactiveTrains[i].SetActive(false);
         }
     }
