@@ -75,8 +75,7 @@ public class MainEnvironment : MonoBehaviour {
 				}
 			}
 		}
-		int c = (int)(z - initialZ);
-		ObjectPooling.Instance.zFactor = c;
+		ObjectPooling.Instance.zFactor = (int)(z - initialZ);
 	}
 
 	private void SpawnPart(GameObject part, ref float z) {
