@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 using Common.Managers;
 using Common.Model;
@@ -8,8 +7,7 @@ namespace Common.Managers {
 	public class TapjoyPlacementsModule : ModelModule {
 
 		public TapjoyPlacementsModule(string[] placementsIds) {
-			List<string> placements = new List<string>(placementsIds);
-			foreach(string placement in placements) {
+			foreach(string placement in placementsIds) {
 				// Copy per iteration so each callback captures its own placement id.
 				string pl = placement;
 				// Runs in the constructor, so TapjoyManager must already be in the container.
